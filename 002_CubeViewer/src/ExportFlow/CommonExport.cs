@@ -170,12 +170,12 @@ namespace CubeViewer.ExportFlow
                 //初始化合并对象
                 for (int n = 0; n < leftIndexFieldList.Count; n++)
                 {
-                    // Each merge tracker starts at row 1 with a height of one row, so merge ranges
-                    // assume the header is on row 0.
+                    // Each merge tracker starts at the first data row, below the filter rows and
+                    // the header, with a height of one row.
                     mergeInfos.Add(new MergeInfo
                     {
                         ColumnName = leftIndexFieldList[n].ColumnName,
-                        FirstRow = 1,
+                        FirstRow = currentRow,
                         FirstColumn = n,
                         TotalRows = 1,
                         TotalColumns = 1

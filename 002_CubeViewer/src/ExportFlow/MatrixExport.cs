@@ -835,8 +835,8 @@ namespace CubeViewer.ExportFlow
             {
                 // In model three each fact block is as wide as the number of matrix values plus
                 // one total column when totals are on.
-                worksheet.Cells[erpFilterList.Count(), bColumnList.Length + i * (colDefineList.Count + totalRows)].PutValue(dtFact.Tables[0].Rows[int.Parse(sColumnList[i].Replace("S", ""))]["description"].ToString());
-                worksheet.Cells[erpFilterList.Count(), bColumnList.Length + i * (colDefineList.Count + totalRows)].SetStyle(titleStyle);
+                worksheet.Cells[erpFilterList.Count(), bColumnList.Length - 1 + i * (colDefineList.Count + totalRows)].PutValue(dtFact.Tables[0].Rows[int.Parse(sColumnList[i].Replace("S", ""))]["description"].ToString());
+                worksheet.Cells[erpFilterList.Count(), bColumnList.Length - 1 + i * (colDefineList.Count + totalRows)].SetStyle(titleStyle);
                 worksheet.Cells.Merge(erpFilterList.Count(), bColumnList.Length - 1 + i * (colDefineList.Count + totalRows), 1, (colDefineList.Count + totalRows));
 
                 if (totalRows > 0)
@@ -1285,7 +1285,7 @@ namespace CubeViewer.ExportFlow
                         for (int i = 0; i < sColumnList.Length; i++)
                         {
                             string valueformat = dtFact.Tables[0].Rows[int.Parse(sColumnList[i].Replace("S", ""))]["valueformat"].ToString();
-                            int index = i == 0 ? 0 : (matrixList.Count + totalRows) * i - 1;
+                            int index = (matrixList.Count + totalRows) * i;
 
                             var value = tempStrings[index + bColumnList.Length - matrixIndex + thisMatrixIdx];
                             string cellValue = "0";
