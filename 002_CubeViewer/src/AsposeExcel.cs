@@ -106,7 +106,7 @@ namespace CubeViewer
                     MergeRuns(cols.Count, k => string.Join("\u0001", Enumerable.Range(0, depth + 1).Select(e => dc.get_ColHeading(cols[k], e))), (k, n) => sheet.Cells.Merge(top + depth, left + k, 1, n));
                 }
             }
-            Save(workbook, fileName);
+            workbook.Save(fileName);
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace CubeViewer
                                 if (!reader.IsDBNull(i))
                                     sheet.Cells[row, i].PutValue(reader.GetValue(i));
                     }
-                    Save(workbook, fileName);
+                    workbook.Save(fileName);
                 }
             }
             finally
@@ -196,13 +196,6 @@ namespace CubeViewer
                 if (end - start > 1 && value.Trim('\u0001').Length > 0)
                     merge(start, end - start);
             }
-        }
-
-        private static void Save(Workbook workbook, string fileName)
-        {
-            if (File.Exists(fileName))
-                File.Delete(fileName);
-            workbook.Save(fileName);
         }
     }
 }

@@ -152,20 +152,22 @@ namespace DynamiCubeLib
             var rowKeys = new SortedDictionary<string, object[]>(StringComparer.Ordinal);
             var colKeys = new SortedDictionary<string, object[]>(StringComparer.Ordinal);
             if (cf.Length == 0) colKeys[""] = new object[0];
-            foreach (var r in records)
+            var keys = records.Select(r => (row: Key(r, rf), col: Key(r, cf))).ToList();
+            for (int n = 0; n < records.Count; n++)
             {
-                string rk = Key(r, rf), ck = Key(r, cf);
-                if (!rowKeys.ContainsKey(rk)) rowKeys[rk] = rf.Select(f => Value(r, f)).ToArray();
-                if (!colKeys.ContainsKey(ck)) colKeys[ck] = cf.Select(f => Value(r, f)).ToArray();
+                var r = records[n];
+                if (!rowKeys.ContainsKey(keys[n].row)) rowKeys[keys[n].row] = rf.Select(f => Value(r, f)).ToArray();
+                if (!colKeys.ContainsKey(keys[n].col)) colKeys[keys[n].col] = cf.Select(f => Value(r, f)).ToArray();
             }
             rows = rowKeys.Values.ToList();
             cols = colKeys.Values.ToList();
             var rowIndex = rowKeys.Keys.Select((k, i) => (k, i)).ToDictionary(p => p.k, p => p.i);
             var colIndex = colKeys.Keys.Select((k, i) => (k, i)).ToDictionary(p => p.k, p => p.i);
             cells = new Dictionary<long, double[]>();
-            foreach (var r in records)
+            for (int n = 0; n < records.Count; n++)
             {
-                int i = rowIndex[Key(r, rf)], j = colIndex[Key(r, cf)];
+                var r = records[n];
+                int i = rowIndex[keys[n].row], j = colIndex[keys[n].col];
                 foreach (long cell in new[] { CellKey(i, j), CellKey(i, cols.Count), CellKey(rows.Count, j), CellKey(rows.Count, cols.Count) })
                 {
                     if (!cells.TryGetValue(cell, out var sums)) cells[cell] = sums = new double[df.Length];
