@@ -49,7 +49,8 @@ namespace Tests
             fileType = type, excelFileName = Path.Combine(dir, file)
         };
 
-        // A cube on a shown form, fed the data file's records (B0 style, B1 colour, B4 size, S0 qty).
+        // A cube on a shown form, fed the data file's records (B0 style, B1 colour, B2 size group,
+        // B3 matrix number, B4 size, S0 qty).
         static AxDCube Cube(string db, params (string var, string caption, FieldOrientation orientation)[] fields)
         {
             var form = new Form();
@@ -58,7 +59,7 @@ namespace Tests
             form.Show();
             foreach (var f in fields)
                 dc.Fields.Add(f.var, f.caption, f.orientation);
-            DataTable data = new DBUtil().GetDataSet("select B0 D11, B1 D12, B4 D31, S0 from ad_cxtab_data", db).Tables[0];
+            DataTable data = new DBUtil().GetDataSet("select B0 D11, B1 D12, B2 D21, B3 D22, B4 D31, S0 from ad_cxtab_data", db).Tables[0];
             dc.FetchData += (s, e) =>
             {
                 foreach (DataRow r in data.Rows)
@@ -92,6 +93,35 @@ namespace Tests
             Assert.Equal("A7:A8", Merged(ws, "A7"));
             Assert.Equal("B3:B5", Merged(ws, "B3"));
             Assert.Equal("C4:C5", Merged(ws, "C4"));
+
+            // With pictures of the colour, the colour and size labels are merged one column right.
+            using (var server = new ImageServer())
+            {
+                p = Para(FileType.Common, "common-img.xlsx", ReportFile.ExportSql, matrix: "", cube: dc);
+                p.mergeEnable = p.isExportImage = true;
+                p.imageColumn = "D12";
+                p.imageServerAddress = $"http://127.0.0.1:{server.Port}/img/";
+                new CommonExport().CommonExportFromFile(p);
+            }
+            ws = Sheet(p.excelFileName);
+            Assert.Equal(new[] { "款号", "图片", "颜色", "尺码", "数量" }, Row(ws, 2, 5));
+            Assert.Null(Merged(ws, "B3"));
+            Assert.Equal("C3:C5", Merged(ws, "C3"));
+            Assert.Equal("D4:D5", Merged(ws, "D4"));
+
+            // Below the filter row, a size run is merged when the matrix number run beside it ends with it.
+            dc = Cube(db, ("D21", "尺码组", FieldOrientation.Row), ("D22", "矩阵号", FieldOrientation.Row), ("D31", "尺码", FieldOrientation.Row), ("S0", "数量", FieldOrientation.Data));
+            p = Para(FileType.Common, "common-groups.xlsx", ReportFile.ExportSql, matrix: "", cube: dc);
+            p.mergeEnable = true;
+            new CommonExport().CommonExportFromFile(p);
+            ws = Sheet(p.excelFileName);
+            Assert.Equal("B4:B5", Merged(ws, "B4"));
+            Assert.Equal("C4:C5", Merged(ws, "C4"));
+
+            // A failed save still closes the progress window.
+            p.excelFileName = Path.Combine(dir, "missing", "common.xlsx");
+            Assert.ThrowsAny<IOException>(() => new CommonExport().CommonExportFromFile(p));
+            Assert.Empty(Application.OpenForms.OfType<ProgressBarForm>());
         }
 
         [Fact]
@@ -123,6 +153,10 @@ namespace Tests
             Assert.Equal(new[] { "款号", "颜色", "尺码组", "数量", "", "", "", "", "", "金额" }, Row(ws, 2, 10));
             Assert.Equal(new[] { "L", "M", "S", "XL", "XXL", "合计", "L" }, Row(ws, 3, 10).Skip(3));
             Assert.Equal(new[] { "A01", "红", "G1", "", "5", "1", "", "", "6", "", "50", "10", "", "", "60" }, Row(ws, 4, 15));
+
+            p.excelFileName = Path.Combine(dir, "missing", "m3.xlsx");
+            Assert.ThrowsAny<IOException>(() => new MatrixExport().MatrixExportFromFile(p));
+            Assert.Empty(Application.OpenForms.OfType<ProgressBarForm>());
         }
 
         [Fact]
@@ -153,6 +187,21 @@ namespace Tests
         }
 
         [Fact]
+        public void MatrixExport_Csv_SplitsTheGroupsPastTheLimitIntoTwoFiles()
+        {
+            // Each file holds its share of the groups (style and colour lines) below its header lines.
+            string[] Groups(string file, int headerLines) => File.ReadAllLines(Path.Combine(dir, file)).Skip(headerLines).Select(l => l.Substring(0, 6)).ToArray();
+            foreach (var (type, sql, headerLines) in new[] { (FileType.CSV_Model1, ReportFile.MatrixSql, 3), (FileType.CSV_Model2, ReportFile.ExportSql, 4), (FileType.CSV_Model3, ReportFile.MatrixSql, 3) })
+            {
+                var export = new MatrixExport();
+                typeof(MatrixExport).GetField("excelMaxNum", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(export, 2);
+                export.MatrixExportFromFile(Para(type, $"{type}.csv", sql));
+                Assert.Equal(new[] { "A01,红,", "A01,蓝," }, Groups($"{type}-1.csv", headerLines));
+                Assert.Equal(new[] { "B02,黑," }, Groups($"{type}-2.csv", headerLines));
+            }
+        }
+
+        [Fact]
         public void MatrixExportFromCSVFile_SplitsIntoFilesOfNRows()
         {
             var p = Para(FileType.Common_CSV, "plain.csv", ReportFile.ExportSql, matrix: "");
@@ -165,6 +214,13 @@ namespace Tests
             Assert.Equal("A01,红,G1,2,M,3,30.00,10.00", first[4]);
             Assert.Equal(new[] { "日期,2024-01+2024-02", first[1], "B02,黑,G2,1,XL,0,25.00,0.00", "B02,黑,G2,2,XXL,6,60.00,10.00" }, second);
             Assert.False(File.Exists(Path.Combine(dir, "plain-3.csv")));
+
+            // No rows still give one file, with the filter and header lines.
+            p = Para(FileType.Common_CSV, "none.csv", ReportFile.ExportSql + " and 1=0", matrix: "");
+            p.exportNumForCSV = 4;
+            p.dataCount = 0;
+            new MatrixExport().MatrixExportFromCSVFile(p);
+            Assert.Equal(new[] { "日期,2024-01+2024-02", first[1] }, File.ReadAllLines(Path.Combine(dir, "none-1.csv")));
         }
 
         [Fact]

@@ -18,14 +18,20 @@ namespace CubeViewer
             // Only the first entry name is returned, and an archive with no entries fails here
             // before anything is extracted.
             extractor = new SevenZipExtractor(oldFileName);
-            string compressName = extractor.ArchiveFileNames[0];
-            //注册进度处理事件
-            extractor.Extracting += new EventHandler<ProgressEventArgs>(extractor_Extracting);
-            extractor.ExtractArchive(target);
-            // Dispose is skipped if extraction throws, and the field then keeps the old extractor.
-            extractor.Dispose();
-            extractor = null;
-            return compressName;
+            try
+            {
+                string compressName = extractor.ArchiveFileNames[0];
+                //注册进度处理事件
+                extractor.Extracting += new EventHandler<ProgressEventArgs>(extractor_Extracting);
+                extractor.ExtractArchive(target);
+                return compressName;
+            }
+            finally
+            {
+                // The extractor is released and the field cleared when extraction throws too.
+                extractor.Dispose();
+                extractor = null;
+            }
         }
 
         static void extractor_Extracting(object sender, ProgressEventArgs e)

@@ -56,171 +56,180 @@ namespace CubeViewer.ExportFlow
             waitForm = new ProgressBarForm(1, 100, $"正在导出【{exportPara.dataCount}】行数据，请等待...");
             waitForm.TopMost = true;
             waitForm.Show();
-
-            // Spreads about 90 progress steps over the rows. For example, 9000 rows give a rate of
-            // 100, so the bar gains one point per 100 rows. The minimum of 1 keeps the later
-            // modulo from dividing by zero when there are fewer than 90 rows.
-            exportRate = exportPara.dataCount / 90 != 0 ? exportPara.dataCount / 90 : 1;
-
-            // 计算是否包含合计行
-            totalRows = exportPara.includeTotals ? 1 : 0;
-
-            // 拆解sql数据
-            AnalysisSQL(exportPara);
-
-            // The orderno order matters: row s of this table becomes field "S{s}", and later code
-            // maps an S name back to its description and valueformat through that row index.
-            DataSet dtFact = dbHelp.GetDataSet($"select id,description,function_,userfact,valuename,valueformat,sgrade from ad_cxtab_fact where sgrade<={exportPara.ad_cxtab_usr_sgrade} order by orderno asc", exportPara.dbFilePath);
-
-            List<FieldInfo> rFields = new List<FieldInfo>();
-            for (int s = 0; s < dtFact.Tables[0].Rows.Count; s++)
+            try
             {
-                rFields.Add(
-                  new FieldInfo
-                  {
-                      ColumnName = $"S{s.ToString()}",
-                      UserFact = dtFact.Tables[0].Rows[s]["userfact"].ToString(),
-                      ValueName = dtFact.Tables[0].Rows[s]["valuename"].ToString(),
-                      ValueFormat = dtFact.Tables[0].Rows[s]["valueformat"].ToString()
-                  }
-                );
-            }
 
-            #region 生成临时数据表
-            // 获取临时数据表列
-            colDefineList.Clear();
-            sizeIndex = 0;
-            if (!string.IsNullOrEmpty(exportPara.matrixColumnName))
-            {
-                // These are the distinct matrix values in sorted order. A value's position in
-                // colDefineList picks which column block its facts go into, and an empty
-                // matrixColumnName leaves the list empty.
-                DataSet colDefine = dbHelp.GetDataSet($"select * from (select distinct({exportPara.matrixColumnName}) as {exportPara.matrixColumnName} from ad_cxtab_data) a order by a.{exportPara.matrixColumnName}", exportPara.dbFilePath);
-                foreach (DataRow col in colDefine.Tables[0].Rows)
+                // Spreads about 90 progress steps over the rows. For example, 9000 rows give a rate of
+                // 100, so the bar gains one point per 100 rows. The minimum of 1 keeps the later
+                // modulo from dividing by zero when there are fewer than 90 rows.
+                exportRate = exportPara.dataCount / 90 != 0 ? exportPara.dataCount / 90 : 1;
+
+                // 计算是否包含合计行
+                totalRows = exportPara.includeTotals ? 1 : 0;
+
+                // 拆解sql数据
+                AnalysisSQL(exportPara);
+
+                // The orderno order matters: row s of this table becomes field "S{s}", and later code
+                // maps an S name back to its description and valueformat through that row index.
+                DataSet dtFact = dbHelp.GetDataSet($"select id,description,function_,userfact,valuename,valueformat,sgrade from ad_cxtab_fact where sgrade<={exportPara.ad_cxtab_usr_sgrade} order by orderno asc", exportPara.dbFilePath);
+
+                List<FieldInfo> rFields = new List<FieldInfo>();
+                for (int s = 0; s < dtFact.Tables[0].Rows.Count; s++)
                 {
-                    colDefineList.Add(col[0].ToString());
-                    sizeIndex++;
+                    rFields.Add(
+                      new FieldInfo
+                      {
+                          ColumnName = $"S{s.ToString()}",
+                          UserFact = dtFact.Tables[0].Rows[s]["userfact"].ToString(),
+                          ValueName = dtFact.Tables[0].Rows[s]["valuename"].ToString(),
+                          ValueFormat = dtFact.Tables[0].Rows[s]["valueformat"].ToString()
+                      }
+                    );
                 }
-            }
 
-            // Column order is fixed as B columns, then S columns, then GROUPID. The reading loop
-            // and the GROUPID index depend on this order.
-            DataTable dataTable = new DataTable();
-            foreach (string s in bColumnList)
-                dataTable.Columns.Add(s);
-            CompletionVirtualCol(rFields);
-            foreach (string s in sColumnList)
-                dataTable.Columns.Add(s);
-            dataTable.Columns.Add("GROUPID");
-
-            waitForm.SetMessage("正在生成矩阵数据...");
-            // Each reader row gives its B values by position, then plain facts by shifted
-            // position, then the columns that formulas refer to by name.
-            SQLiteDataReader sQLiteDataReader = dbHelp.GetDataReader(exportPara.exportSql, exportPara.dbFilePath);
-            int rows = 0;
-            // 根据列名添加列
-            while (sQLiteDataReader.Read())
-            {
-                DataRow dataRow = dataTable.NewRow();
-                for (int i = 0; i < bColumnList.Length; i++)
-                    dataRow[i] = sQLiteDataReader[i].ToString();
-                int otherIndex = 0;
-                for (int i = 0; i < rFields.Count; i++)
+                #region 生成临时数据表
+                // 获取临时数据表列
+                colDefineList.Clear();
+                sizeIndex = 0;
+                if (!string.IsNullOrEmpty(exportPara.matrixColumnName))
                 {
-                    if (!string.IsNullOrEmpty(rFields[i].UserFact))
+                    // These are the distinct matrix values in sorted order. A value's position in
+                    // colDefineList picks which column block its facts go into, and an empty
+                    // matrixColumnName leaves the list empty.
+                    DataSet colDefine = dbHelp.GetDataSet($"select * from (select distinct({exportPara.matrixColumnName}) as {exportPara.matrixColumnName} from ad_cxtab_data) a order by a.{exportPara.matrixColumnName}", exportPara.dbFilePath);
+                    foreach (DataRow col in colDefine.Tables[0].Rows)
                     {
-                        otherIndex++;
-                        List<string> diffentCol = new List<string>();
-                        Dictionary<string, string> nowValues = new Dictionary<string, string>();
-                        // diffentCol receives the source column names the formula refers to. Their
-                        // values are then read from the reader by name, so each of those names
-                        // must be a column of the query.
-                        string retFormula = FormatUtil.ColumnFormulaExtend(rFields[i].UserFact, rFields, ref diffentCol);
-                        foreach (string s in diffentCol)
-                            nowValues.Add(s, sQLiteDataReader[s].ToString());
-                        dataRow[i + bColumnList.Length] = FormatUtil.RetResult(rFields[i].ValueFormat, retFormula, nowValues);
+                        colDefineList.Add(col[0].ToString());
+                        sizeIndex++;
+                    }
+                }
+
+                // Column order is fixed as B columns, then S columns, then GROUPID. The reading loop
+                // and the GROUPID index depend on this order.
+                DataTable dataTable = new DataTable();
+                foreach (string s in bColumnList)
+                    dataTable.Columns.Add(s);
+                CompletionVirtualCol(rFields);
+                foreach (string s in sColumnList)
+                    dataTable.Columns.Add(s);
+                dataTable.Columns.Add("GROUPID");
+
+                waitForm.SetMessage("正在生成矩阵数据...");
+                // Each reader row gives its B values by position, then plain facts by shifted
+                // position, then the columns that formulas refer to by name.
+                SQLiteDataReader sQLiteDataReader = dbHelp.GetDataReader(exportPara.exportSql, exportPara.dbFilePath);
+                int rows = 0;
+                // 根据列名添加列
+                while (sQLiteDataReader.Read())
+                {
+                    DataRow dataRow = dataTable.NewRow();
+                    for (int i = 0; i < bColumnList.Length; i++)
+                        dataRow[i] = sQLiteDataReader[i].ToString();
+                    int otherIndex = 0;
+                    for (int i = 0; i < rFields.Count; i++)
+                    {
+                        if (!string.IsNullOrEmpty(rFields[i].UserFact))
+                        {
+                            otherIndex++;
+                            List<string> diffentCol = new List<string>();
+                            Dictionary<string, string> nowValues = new Dictionary<string, string>();
+                            // diffentCol receives the source column names the formula refers to. Their
+                            // values are then read from the reader by name, so each of those names
+                            // must be a column of the query.
+                            string retFormula = FormatUtil.ColumnFormulaExtend(rFields[i].UserFact, rFields, ref diffentCol);
+                            foreach (string s in diffentCol)
+                                nowValues.Add(s, sQLiteDataReader[s].ToString());
+                            dataRow[i + bColumnList.Length] = FormatUtil.RetResult(rFields[i].ValueFormat, retFormula, nowValues);
+                        }
+                        else
+                            dataRow[i + bColumnList.Length] = sQLiteDataReader[i + bColumnList.Length - otherIndex].ToString();
+                    }
+
+                    // The hash input joins the B values, each after its length, so that different
+                    // values never join into the same string.
+                    string md5String = string.Empty;
+                    if (exportPara.fileType == FileType.XLSX_Model2 || exportPara.fileType == FileType.CSV_Model2)
+                    {
+                        for (int i = 0; i < bColumnList.Length; i++)
+                        {
+                            // In model two the size, group-name and matrix-number columns are left out
+                            // of the hash, because these three together decide the column a value goes
+                            // into, not the row.
+                            if (bColumnList[i] != exportPara.groupSize.SizeCol && bColumnList[i] != exportPara.groupSize.GroupSizeNameCol && bColumnList[i] != exportPara.groupSize.MatrixNumberCol)
+                                md5String += dataRow[i].ToString().Length + ":" + dataRow[i];
+                        }
                     }
                     else
-                        dataRow[i + bColumnList.Length] = sQLiteDataReader[i + bColumnList.Length - otherIndex].ToString();
-                }
-
-                // The hash input joins the B values with no separator between them.
-                string md5String = string.Empty;
-                if (exportPara.fileType == FileType.XLSX_Model2 || exportPara.fileType == FileType.CSV_Model2)
-                {
-                    for (int i = 0; i < bColumnList.Length; i++)
                     {
-                        // In model two the size, group-name and matrix-number columns are left out
-                        // of the hash, because these three together decide the column a value goes
-                        // into, not the row.
-                        if (bColumnList[i] != exportPara.groupSize.SizeCol && bColumnList[i] != exportPara.groupSize.GroupSizeNameCol && bColumnList[i] != exportPara.groupSize.MatrixNumberCol)
-                            md5String += dataRow[i].ToString();
+                        for (int i = 0; i < bColumnList.Length; i++)
+                        {
+                            if (bColumnList[i] != exportPara.matrixColumnName)
+                                md5String += dataRow[i].ToString().Length + ":" + dataRow[i];
+                        }
                     }
+
+                    string md5 = MD5Util.MD5Encrypt64(md5String);
+                    // GROUPID sits at the last column, index B + fact count. It holds a hash of every
+                    // B value except the matrix column(s), so rows that differ only in the matrix
+                    // value share a GROUPID and are later written as one output line.
+                    dataRow[bColumnList.Length + rFields.Count] = md5;
+
+                    dataTable.Rows.Add(dataRow);
+
+                    rows++;
                 }
-                else
+
+                // The reader from GetDataReader is released through the helper's connection, so no
+                // further reads from it are possible after this point.
+                dbHelp.CloseConnection();
+
+
+                DataSet dtDimension = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_ = 'V' order by orderno asc", exportPara.dbFilePath);
+                DataSet dtVFormula = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_= 'H' order by orderno asc", exportPara.dbFilePath);
+                DataSet dtPFormula = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_= 'P' order by orderno asc", exportPara.dbFilePath);
+                // The merge order V, then H, then P sets the row positions in dtDimension. A "B{n}"
+                // column name is used as a row index into this merged table, so changing the order
+                // relabels the headers.
+                if (dtVFormula != null && dtVFormula.Tables[0].Rows.Count > 0)
+                    dtDimension.Merge(dtVFormula, true, MissingSchemaAction.AddWithKey);
+                if (dtPFormula != null && dtPFormula.Tables[0].Rows.Count > 0)
+                    dtDimension.Merge(dtPFormula, true, MissingSchemaAction.AddWithKey);
+
+                #endregion
+
+                switch (exportPara.fileType)
                 {
-                    for (int i = 0; i < bColumnList.Length; i++)
-                    {
-                        if (bColumnList[i] != exportPara.matrixColumnName)
-                            md5String += dataRow[i].ToString();
-                    }
+                    case FileType.XLSX_Model1:
+                        ExportExcelModelOne(exportPara, dataTable, dtDimension, dtFact);
+                        break;
+                    case FileType.XLSX_Model2:
+                        ExportExcelModelTwoMultiLine(exportPara, dataTable, dtDimension, dtFact);
+                        break;
+                    case FileType.XLSX_Model3:
+                        ExportExcelModelThree(exportPara, dataTable, dtDimension, dtFact);
+                        break;
+                    case FileType.CSV_Model1:
+                        ExportCSVModelOne(exportPara, dataTable, dtDimension, dtFact);
+                        break;
+                    case FileType.CSV_Model2:
+                        ExportCSVModelTwo(exportPara, dataTable, dtDimension, dtFact);
+                        break;
+                    case FileType.CSV_Model3:
+                        ExportCSVModelThree(exportPara, dataTable, dtDimension, dtFact);
+                        break;
                 }
 
-                string md5 = MD5Util.MD5Encrypt64(md5String);
-                // GROUPID sits at the last column, index B + fact count. It holds a hash of every
-                // B value except the matrix column(s), so rows that differ only in the matrix
-                // value share a GROUPID and are later written as one output line.
-                dataRow[bColumnList.Length + rFields.Count] = md5;
-
-                dataTable.Rows.Add(dataRow);
-
-                rows++;
+                waitForm.SetProgress(100);
+                waitForm.TopMost = false;
+                waitForm.isSuccess = true;
             }
-
-            // The reader from GetDataReader is released through the helper's connection, so no
-            // further reads from it are possible after this point.
-            dbHelp.CloseConnection();
-
-
-            DataSet dtDimension = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_ = 'V' order by orderno asc", exportPara.dbFilePath);
-            DataSet dtVFormula = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_= 'H' order by orderno asc", exportPara.dbFilePath);
-            DataSet dtPFormula = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_= 'P' order by orderno asc", exportPara.dbFilePath);
-            // The merge order V, then H, then P sets the row positions in dtDimension. A "B{n}"
-            // column name is used as a row index into this merged table, so changing the order
-            // relabels the headers.
-            if (dtVFormula != null && dtVFormula.Tables[0].Rows.Count > 0)
-                dtDimension.Merge(dtVFormula, true, MissingSchemaAction.AddWithKey);
-            if (dtPFormula != null && dtPFormula.Tables[0].Rows.Count > 0)
-                dtDimension.Merge(dtPFormula, true, MissingSchemaAction.AddWithKey);
-
-            #endregion
-
-            switch (exportPara.fileType)
+            finally
             {
-                case FileType.XLSX_Model1:
-                    ExportExcelModelOne(exportPara, dataTable, dtDimension, dtFact);
-                    break;
-                case FileType.XLSX_Model2:
-                    ExportExcelModelTwoMultiLine(exportPara, dataTable, dtDimension, dtFact);
-                    break;
-                case FileType.XLSX_Model3:
-                    ExportExcelModelThree(exportPara, dataTable, dtDimension, dtFact);
-                    break;
-                case FileType.CSV_Model1:
-                    ExportCSVModelOne(exportPara, dataTable, dtDimension, dtFact);
-                    break;
-                case FileType.CSV_Model2:
-                    ExportCSVModelTwo(exportPara, dataTable, dtDimension, dtFact);
-                    break;
-                case FileType.CSV_Model3:
-                    ExportCSVModelThree(exportPara, dataTable, dtDimension, dtFact);
-                    break;
+                // The connection and the progress window are released when the export fails too.
+                dbHelp.CloseConnection();
+                waitForm.Close();
             }
-
-            waitForm.SetProgress(100);
-            waitForm.TopMost = false;
-            waitForm.isSuccess = true;
-            waitForm.Close();
         }
 
         /// <summary>
@@ -233,75 +242,83 @@ namespace CubeViewer.ExportFlow
             waitForm = new ProgressBarForm(1, 100, $"正在导出【{exportPara.dataCount}】行数据，请等待...");
             waitForm.TopMost = true;
             waitForm.Show();
-
-            exportRate = exportPara.dataCount / 90 != 0 ? exportPara.dataCount / 90 : 1;
-
-            // 计算是否包含合计行
-            totalRows = exportPara.includeTotals ? 1 : 0;
-
-            // 拆解sql数据
-            AnalysisSQL(exportPara);
-
-            DataSet dtFact = dbHelp.GetDataSet($"select id,description,function_,userfact,valuename,valueformat,sgrade from ad_cxtab_fact where sgrade<={exportPara.ad_cxtab_usr_sgrade} order by orderno asc", exportPara.dbFilePath);
-
-            List<FieldInfo> rFields = new List<FieldInfo>();
-            for (int s = 0; s < dtFact.Tables[0].Rows.Count; s++)
+            try
             {
-                rFields.Add(
-                  new FieldInfo
-                  {
-                      ColumnName = $"S{s.ToString()}",
-                      UserFact = dtFact.Tables[0].Rows[s]["userfact"].ToString(),
-                      ValueName = dtFact.Tables[0].Rows[s]["valuename"].ToString(),
-                      ValueFormat = dtFact.Tables[0].Rows[s]["valueformat"].ToString()
-                  }
-                );
+
+                exportRate = exportPara.dataCount / 90 != 0 ? exportPara.dataCount / 90 : 1;
+
+                // 计算是否包含合计行
+                totalRows = exportPara.includeTotals ? 1 : 0;
+
+                // 拆解sql数据
+                AnalysisSQL(exportPara);
+
+                DataSet dtFact = dbHelp.GetDataSet($"select id,description,function_,userfact,valuename,valueformat,sgrade from ad_cxtab_fact where sgrade<={exportPara.ad_cxtab_usr_sgrade} order by orderno asc", exportPara.dbFilePath);
+
+                List<FieldInfo> rFields = new List<FieldInfo>();
+                for (int s = 0; s < dtFact.Tables[0].Rows.Count; s++)
+                {
+                    rFields.Add(
+                      new FieldInfo
+                      {
+                          ColumnName = $"S{s.ToString()}",
+                          UserFact = dtFact.Tables[0].Rows[s]["userfact"].ToString(),
+                          ValueName = dtFact.Tables[0].Rows[s]["valuename"].ToString(),
+                          ValueFormat = dtFact.Tables[0].Rows[s]["valueformat"].ToString()
+                      }
+                    );
+                }
+
+                #region 生成临时数据表
+
+
+                // 获取临时数据表列
+                colDefineList.Clear();
+                sizeIndex = 0;
+
+                DataSet dtDimension = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_ = 'V' order by orderno asc", exportPara.dbFilePath);
+                DataSet dtVFormula = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_= 'H' order by orderno asc", exportPara.dbFilePath);
+                DataSet dtPFormula = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_= 'P' order by orderno asc", exportPara.dbFilePath);
+                if (dtVFormula != null && dtVFormula.Tables[0].Rows.Count > 0)
+                    dtDimension.Merge(dtVFormula, true, MissingSchemaAction.AddWithKey);
+                if (dtPFormula != null && dtPFormula.Tables[0].Rows.Count > 0)
+                    dtDimension.Merge(dtPFormula, true, MissingSchemaAction.AddWithKey);
+
+                #endregion
+
+                int maxRows = exportPara.exportNumForCSV;
+                // 计算总共需要拆分的文件数
+                int num = Math.Max(1, (int)Math.Ceiling(exportPara.dataCount / (double)maxRows));
+                // 写入到进度条的显示上，比如PageSize为1，size为5，那么需要写入5次，那么每次进度条需要加18，总共90可以分成5段
+                int step = 90 / num;
+                for (int i = 0; i < num; i++)
+                {
+                    waitForm.SetMessage($"共【{exportPara.dataCount}】行数据，分成{num.ToString()}个文件导出，正在执行第{(i + 1).ToString()}个....");
+                    // 每次执行都生成一个SQLstring
+                    string execSQL = $"{exportPara.exportSql} LIMIT {maxRows.ToString()} OFFSET {(maxRows * i)}";
+
+                    // Output names get a 1-based suffix, for example report.csv becomes report-1.csv,
+                    // report-2.csv, and so on.
+                    string csvFileName = exportPara.excelFileName.Replace(".csv", "") + $"-{(i + 1).ToString()}.csv";
+
+                    // The same list is passed twice. The second copy is the one used to resolve the
+                    // columns referred to by a formula.
+                    MatrixExportForCSV(rFields, rFields, exportPara, dtDimension, dtFact, execSQL, csvFileName);
+
+                    // 进度递增
+                    waitForm.SetProgress(waitForm.GetProgress() + step);
+                }
+
+                waitForm.SetProgress(100);
+                waitForm.TopMost = false;
+                waitForm.isSuccess = true;
             }
-
-            #region 生成临时数据表
-
-
-            // 获取临时数据表列
-            colDefineList.Clear();
-            sizeIndex = 0;
-
-            DataSet dtDimension = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_ = 'V' order by orderno asc", exportPara.dbFilePath);
-            DataSet dtVFormula = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_= 'H' order by orderno asc", exportPara.dbFilePath);
-            DataSet dtPFormula = dbHelp.GetDataSet("select id, description, position_, hidehtml  from ad_cxtab_dimension where position_= 'P' order by orderno asc", exportPara.dbFilePath);
-            if (dtVFormula != null && dtVFormula.Tables[0].Rows.Count > 0)
-                dtDimension.Merge(dtVFormula, true, MissingSchemaAction.AddWithKey);
-            if (dtPFormula != null && dtPFormula.Tables[0].Rows.Count > 0)
-                dtDimension.Merge(dtPFormula, true, MissingSchemaAction.AddWithKey);
-
-            #endregion
-
-            int maxRows = exportPara.exportNumForCSV;
-            // 计算总共需要拆分的文件数
-            int num = (int)Math.Ceiling(exportPara.dataCount / (double)maxRows);
-            // 写入到进度条的显示上，比如PageSize为1，size为5，那么需要写入5次，那么每次进度条需要加18，总共90可以分成5段
-            int step = 90 / num;
-            for (int i = 0; i < num; i++)
+            finally
             {
-                waitForm.SetMessage($"共【{exportPara.dataCount}】行数据，分成{num.ToString()}个文件导出，正在执行第{(i + 1).ToString()}个....");
-                // 每次执行都生成一个SQLstring
-                string execSQL = $"{exportPara.exportSql} LIMIT {maxRows.ToString()} OFFSET {(maxRows * i)}";
-
-                // Output names get a 1-based suffix, for example report.csv becomes report-1.csv,
-                // report-2.csv, and so on.
-                string csvFileName = exportPara.excelFileName.Replace(".csv", "") + $"-{(i + 1).ToString()}.csv";
-
-                // The same list is passed twice. The second copy is the one used to resolve the
-                // columns referred to by a formula.
-                MatrixExportForCSV(rFields, rFields, exportPara, dtDimension, dtFact, execSQL, csvFileName);
-
-                // 进度递增
-                waitForm.SetProgress(waitForm.GetProgress() + step);
+                // The connection and the progress window are released when the export fails too.
+                dbHelp.CloseConnection();
+                waitForm.Close();
             }
-
-            waitForm.SetProgress(100);
-            waitForm.TopMost = false;
-            waitForm.isSuccess = true;
-            waitForm.Close();
         }
 
         /// <summary>
@@ -1071,7 +1088,7 @@ namespace CubeViewer.ExportFlow
             int rows = startIndex;
             if (rows < endIndex)
             {
-                foreach (IGrouping<string, DataRow> gbD in gbData)
+                foreach (IGrouping<string, DataRow> gbD in gbData.Skip(startIndex).Take(endIndex - startIndex))
                 {
                     // One line for each group. Its width is the B columns shown plus one cell for
                     // each fact under each matrix value.
@@ -1143,12 +1160,10 @@ namespace CubeViewer.ExportFlow
             if (dtGroupby.Count() > excelMaxNum)
             {
                 string csvFileName = exportPara.excelFileName;
-                // The suffix is added after the full name here, not before ".csv" as in the other
-                // CSV models.
-                exportPara.excelFileName = csvFileName + "-1";
+                exportPara.excelFileName = csvFileName.Replace(".csv", "") + "-1.csv";
                 CreateCSVModelTwoMultiLine(exportPara, dtGroupby, dtDimension, dtFact, 0, excelMaxNum);
 
-                exportPara.excelFileName = csvFileName + "-2";
+                exportPara.excelFileName = csvFileName.Replace(".csv", "") + "-2.csv";
                 CreateCSVModelTwoMultiLine(exportPara, dtGroupby, dtDimension, dtFact, excelMaxNum, dtGroupby.Count());
             }
             else
@@ -1255,7 +1270,7 @@ namespace CubeViewer.ExportFlow
             int rows = startIndex;
             if (rows < endIndex)
             {
-                foreach (IGrouping<string, DataRow> gbD in gbData)
+                foreach (IGrouping<string, DataRow> gbD in gbData.Skip(startIndex).Take(endIndex - startIndex))
                 {
                     // 重置统计信息
                     if (totalRows > 0)
@@ -1501,7 +1516,7 @@ namespace CubeViewer.ExportFlow
             int rows = startIndex;
             if (rows < endIndex)
             {
-                foreach (IGrouping<string, DataRow> gbD in gbData)
+                foreach (IGrouping<string, DataRow> gbD in gbData.Skip(startIndex).Take(endIndex - startIndex))
                 {
 
                     // 重置统计信息
